@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MissionFailedMenu : MonoBehaviour
+{
+    public Text missionFailText;
+}
