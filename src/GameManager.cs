@@ -403,9 +403,9 @@ public class GameManager : MonoBehaviour {
         menu.yourBestTime.text = TimerUI.FormatedTimeString(LevelManager.instance.GetMissionRecord());
 
         // The star count scales with the time left relative to recordTime. For example, 20 s left
-        // against a recordTime of 30 s gives RoundToInt(2.0) = 2 stars. More time left than
-        // recordTime gives more than 3, and a recordTime of zero divides by zero.
-        int googleStars = Mathf.RoundToInt(GameHud.instance.timerUI.time/ currentMissions.recordTime * 3);
+        // against a recordTime of 30 s gives RoundToInt(2.0) = 2 stars. The count is capped at 3,
+        // and a recordTime of zero gives 3.
+        int googleStars = currentMissions.recordTime > 0 ? Math.Min(Mathf.RoundToInt(GameHud.instance.timerUI.time/ currentMissions.recordTime * 3), 3) : 3;
         menu.SetStars(googleStars);
 
         GameData.instance.AddMoney(currentMissions.reward);
@@ -430,11 +430,12 @@ public class GameManager : MonoBehaviour {
 
     public void RewardVideo()
     {
-        GameData.instance.AddMoney(currentMissions.reward);
+        int adReward = (int)((float)currentMissions.reward*1.5f);
+        GameData.instance.AddMoney(adReward);
         MissionCompletedMenu menu =  MenuManager.instance.menus[GameFinishMenuName].menu.GetComponent<MissionCompletedMenu>();
-        // The reward is credited once, but the animation shows 1.5 times that amount. For example,
-        // a reward of 100 animates to 150.
-        menu.CountAdAnim( (int)((float)currentMissions.reward*1.5f));
+        // The video credits 1.5 times the reward, and the animation shows that amount. For example,
+        // a reward of 100 credits and animates to 150.
+        menu.CountAdAnim(adReward);
     }
 
 

@@ -112,7 +112,7 @@ public class GameManagerTests
         game.RewardVideo();
         Play(1.5f);
 
-        Assert.Equal(200, GameData.instance.totalmoney);
+        Assert.Equal(250, GameData.instance.totalmoney);
         Assert.Equal("150", Menu<MissionCompletedMenu>(1).rewardText.text);
     }
 
