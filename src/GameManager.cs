@@ -405,8 +405,8 @@ public class GameManager : MonoBehaviour {
         // The star count scales with the time left relative to recordTime. For example, 20 s left
         // against a recordTime of 30 s gives RoundToInt(2.0) = 2 stars. The count is capped at 3,
         // and a recordTime of zero gives 3.
-        int googleStars = currentMissions.recordTime > 0 ? Math.Min(Mathf.RoundToInt(GameHud.instance.timerUI.time/ currentMissions.recordTime * 3), 3) : 3;
-        menu.SetStars(googleStars);
+        int stars = currentMissions.recordTime > 0 ? Math.Min(Mathf.RoundToInt(GameHud.instance.timerUI.time/ currentMissions.recordTime * 3), 3) : 3;
+        menu.SetStars(stars);
 
         GameData.instance.AddMoney(currentMissions.reward);
 
