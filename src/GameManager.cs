@@ -430,7 +430,7 @@ public class GameManager : MonoBehaviour {
 
     public void RewardVideo()
     {
-        int adReward = (int)((float)currentMissions.reward*1.5f);
+        int adReward = (int)(currentMissions.reward*1.5f);
         GameData.instance.AddMoney(adReward);
         MissionCompletedMenu menu =  MenuManager.instance.menus[GameFinishMenuName].menu.GetComponent<MissionCompletedMenu>();
         // The video credits 1.5 times the reward, and the animation shows that amount. For example,
