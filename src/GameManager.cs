@@ -103,10 +103,7 @@ public class GameManager : MonoBehaviour {
 
      
 
-        Camera cam = Camera.main;
-      
-
-        camFx  = cam.GetComponent<CameraFilterPack_TV_VHS>();
+        camFx  = Camera.main.GetComponent<CameraFilterPack_TV_VHS>();
   
 
         camFx.enabled = false;
