@@ -387,16 +387,16 @@ public class GameManager : MonoBehaviour {
 
         // The elapsed time is missionTime minus the time left. For example, 90 s minus 35 s left
         // gives 55 s, which is shown and passed as the completion time.
-        float value = currentMissions.missionTime - GameHud.instance.timerUI.time ;
+        float elapsedTime = currentMissions.missionTime - GameHud.instance.timerUI.time ;
 
 
 
-        LevelManager.instance.CompleteMission(value,GameHud.instance.timerUI.time, LevelManager.instance.difficulty);
+        LevelManager.instance.CompleteMission(elapsedTime,GameHud.instance.timerUI.time, LevelManager.instance.difficulty);
 
 
         MissionCompletedMenu menu = MenuManager.instance.OpenMenu(GameFinishMenuName).menu.GetComponent<MissionCompletedMenu>();
 
-        menu.currentTime.text = TimerUI.FormatedTimeString(value);
+        menu.currentTime.text = TimerUI.FormatedTimeString(elapsedTime);
         menu.yourBestTime.text = TimerUI.FormatedTimeString(LevelManager.instance.GetMissionRecord());
 
         // The star count scales with the time left relative to recordTime. For example, 20 s left
